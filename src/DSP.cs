@@ -1,0 +1,2 @@
+// Imported by the spectral presets, which use nothing from it yet.
+namespace cylerel.DSP { }
