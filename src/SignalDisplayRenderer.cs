@@ -271,9 +271,9 @@ namespace cylerel.Controls
 					bool reg = false;
 					if (parameters.Regions != null)
 					{
-						// The offset is still computed as if n were a pixel index, by dividing by
-						// sc.
-						UInt32 offset = (UInt32)((n * (actualEndOffset - actualStartOffset) / sc) + actualStartOffset);
+						// Peak n stands for the n-th share of the range, so the offset divides by
+						// the number of peaks.
+						UInt32 offset = (UInt32)((n * (actualEndOffset - actualStartOffset) / pMin.Length) + actualStartOffset);
 						foreach (Segment<object> r in parameters.Regions)
 						{
 							if (offset >= r.StartOffset && offset <= r.EndOffset)
@@ -285,7 +285,7 @@ namespace cylerel.Controls
 					}
 					if (parameters.Selections != null)
 					{
-						UInt32 offset = (UInt32)((n * (actualEndOffset - actualStartOffset) / sc) + actualStartOffset);
+						UInt32 offset = (UInt32)((n * (actualEndOffset - actualStartOffset) / pMin.Length) + actualStartOffset);
 						foreach (Segment<object> r in parameters.Selections)
 						{
 							if (offset >= r.StartOffset && offset <= r.EndOffset)
@@ -352,9 +352,9 @@ namespace cylerel.Controls
 								}
 								else
 								{
-									// Unlike the x positions above, this fraction divides by the
-									// width minus one.
-									float xpp = (float)n / (float)(sc - 1);
+									// Like the x positions above, this fraction divides by the
+									// number of peaks minus one.
+									float xpp = (float)n / (float)(pMin.Length - 1);
 									int featurepointidx = 0;
 									while (featurepointidx < parameters.FeatureData.Count - 1 && parameters.FeatureData[featurepointidx].X <= xpp)
 										featurepointidx++;
