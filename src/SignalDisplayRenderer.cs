@@ -36,6 +36,7 @@ namespace cylerel.Controls
 			// returned.
 			if (parameters.Signals == null && parameters.Peaks == null)
 			{
+				backg.Dispose();
 				return back;
 			}
 
@@ -64,7 +65,10 @@ namespace cylerel.Controls
 			// along the centre is drawn.
 			if ( parameters.DisplayStartOffset == parameters.DisplayEndOffset || parameters.DisplayStartOffset + 1 == parameters.DisplayEndOffset)
 			{
-				backg.DrawLine(new Pen(parameters.EdgeColor), new Point(0, cy), new Point(back.Width - 1, cy));
+				Pen linePen = new Pen(parameters.EdgeColor);
+				backg.DrawLine(linePen, new Point(0, cy), new Point(back.Width - 1, cy));
+				linePen.Dispose();
+				backg.Dispose();
 				return back;
 			}
 
@@ -172,12 +176,15 @@ namespace cylerel.Controls
 							{
 								// A selection takes priority over a region, and a region over the
 								// plain signal colour.
+								Pen p = null;
 								if (sel)
-									backg.DrawLine(new Pen(parameters.SelectionParameters.SignalColor1), pMin[n], pMax[n]);
+									p = new Pen(parameters.SelectionParameters.SignalColor1);
 								else if (reg)
-									backg.DrawLine(new Pen(parameters.RegionParameters.SignalColor1), pMin[n], pMax[n]);
+									p = new Pen(parameters.RegionParameters.SignalColor1);
 								else
-									backg.DrawLine(new Pen(parameters.SignalColor1), pMin[n], pMax[n]);
+									p = new Pen(parameters.SignalColor1);
+								backg.DrawLine(p, pMin[n], pMax[n]);
+								p.Dispose();
 							}
 							break;
 						case SignalDisplayParameters.FillingMode.Gradient:
@@ -222,25 +229,28 @@ namespace cylerel.Controls
 							{
 								float featureVal = 0;
 								// Feature data holds points with X as a 0 to 1 fraction of the
-								// width; one point gives a constant value.
+								// width; one point gives a constant value, none gives 0.
 								if (parameters.FeatureData.Count == 1)
 								{
 									featureVal = parameters.FeatureData[0].Y;
 								}
-								else
+								else if (parameters.FeatureData.Count > 1)
 								{
 									float  xpp = (float)n / (float)(sc - 1);
-									int featurepointidx = 0;
-									// Finds the first point beyond xpp, stopping at the last
-									// point, then interpolates linearly from the point before it;
-									// e.g. points (0,0) and (1,10) give 5 at xpp 0.5.
+									int featurepointidx = 1;
+									// From the second point on, finds the first point beyond xpp,
+									// stopping at the last point, then interpolates linearly from
+									// the point before it; e.g. points (0,0) and (1,10) give 5 at
+									// xpp 0.5.
 									while (featurepointidx < parameters.FeatureData.Count - 1 && parameters.FeatureData[featurepointidx].X <= xpp)
 										featurepointidx++;
 									featureVal = parameters.FeatureData[featurepointidx - 1].Y + (parameters.FeatureData[featurepointidx].Y - parameters.FeatureData[featurepointidx - 1].Y) * (xpp - parameters.FeatureData[featurepointidx - 1].X) / (parameters.FeatureData[featurepointidx].X - parameters.FeatureData[featurepointidx - 1].X);
 								}
 
 								Color c = palette.GetColor(featureVal);
-								backg.DrawLine(new Pen(c), pMin[n], pMax[n]);
+								Pen p = new Pen(c);
+								backg.DrawLine(p, pMin[n], pMax[n]);
+								p.Dispose();
 							}
 							break;
 					}
@@ -248,8 +258,10 @@ namespace cylerel.Controls
 				}
 				// The min and max outlines are drawn last so the edge colour stays on top of the
 				// fill lines.
-				backg.DrawLines(new Pen(parameters.EdgeColor), pMin);
-				backg.DrawLines(new Pen(parameters.EdgeColor), pMax);
+				Pen edgePen = new Pen(parameters.EdgeColor);
+				backg.DrawLines(edgePen, pMin);
+				backg.DrawLines(edgePen, pMax);
+				edgePen.Dispose();
 			}
 			else
 			{
@@ -300,12 +312,15 @@ namespace cylerel.Controls
 					{
 						case SignalDisplayParameters.FillingMode.Solid:
 							{
+								Pen p = null;
 								if (sel)
-									backg.DrawLine(new Pen(parameters.SelectionParameters.SignalColor1), pMin[n], pMax[n]);
+									p = new Pen(parameters.SelectionParameters.SignalColor1);
 								else if (reg)
-									backg.DrawLine(new Pen(parameters.RegionParameters.SignalColor1), pMin[n], pMax[n]);
+									p = new Pen(parameters.RegionParameters.SignalColor1);
 								else
-									backg.DrawLine(new Pen(parameters.SignalColor1), pMin[n], pMax[n]);
+									p = new Pen(parameters.SignalColor1);
+								backg.DrawLine(p, pMin[n], pMax[n]);
+								p.Dispose();
 							}
 							break;
 						case SignalDisplayParameters.FillingMode.Gradient:
@@ -350,26 +365,30 @@ namespace cylerel.Controls
 								{
 									featureVal = parameters.FeatureData[0].Y;
 								}
-								else
+								else if (parameters.FeatureData.Count > 1)
 								{
 									// Like the x positions above, this fraction divides by the
 									// number of peaks minus one.
 									float xpp = (float)n / (float)(pMin.Length - 1);
-									int featurepointidx = 0;
+									int featurepointidx = 1;
 									while (featurepointidx < parameters.FeatureData.Count - 1 && parameters.FeatureData[featurepointidx].X <= xpp)
 										featurepointidx++;
 									featureVal = parameters.FeatureData[featurepointidx - 1].Y + (parameters.FeatureData[featurepointidx].Y - parameters.FeatureData[featurepointidx - 1].Y) * (xpp - parameters.FeatureData[featurepointidx - 1].X) / (parameters.FeatureData[featurepointidx].X - parameters.FeatureData[featurepointidx - 1].X);
 								}
 
 								Color c = palette.GetColor(featureVal);
-								backg.DrawLine(new Pen(c), pMin[n], pMax[n]);
+								Pen p = new Pen(c);
+								backg.DrawLine(p, pMin[n], pMax[n]);
+								p.Dispose();
 
 							}
 							break;
 					}
 				}
-				backg.DrawLines(new Pen(parameters.EdgeColor), pMin);
-				backg.DrawLines(new Pen(parameters.EdgeColor), pMax);
+				Pen edgePen = new Pen(parameters.EdgeColor);
+				backg.DrawLines(edgePen, pMin);
+				backg.DrawLines(edgePen, pMax);
+				edgePen.Dispose();
 			}
 
 			// Display Region extremity and label
@@ -378,6 +397,8 @@ namespace cylerel.Controls
 				Font f = new Font(parameters.RegionParameters.FontName,
 					(float)parameters.RegionParameters.FontSize,
 					parameters.RegionParameters.FontStyle);
+				Pen borderPen = new Pen(parameters.RegionParameters.BorderColor);
+				SolidBrush labelBrush = new SolidBrush(parameters.RegionParameters.LabelColor);
 				foreach (Segment<object> r in parameters.Regions)
 				{
 					if (r.StartOffset < actualEndOffset && r.EndOffset > actualStartOffset)
@@ -388,32 +409,35 @@ namespace cylerel.Controls
 						if (x2 >= rc.Width) x2 = rc.Width - 1;
 						if (parameters.RegionParameters.DisplayBorders)
 						{
-							backg.DrawLine(new Pen(parameters.RegionParameters.BorderColor), x1, 0, x1, rc.Height);
-							backg.DrawLine(new Pen(parameters.RegionParameters.BorderColor), x2, 0, x2, rc.Height);
+							backg.DrawLine(borderPen, x1, 0, x1, rc.Height);
+							backg.DrawLine(borderPen, x2, 0, x2, rc.Height);
 						}
 						if (parameters.RegionParameters.DisplayLabel)
 						{
 							switch (parameters.RegionParameters.LabelPosition)
 							{
 								case RegionDisplayParameters.RegionLabelPosition.TopLeft:
-									backg.DrawString(r.Label, f, new SolidBrush(parameters.RegionParameters.LabelColor), x1 + 4, 2);
+									backg.DrawString(r.Label, f, labelBrush, x1 + 4, 2);
 									break;
 
 								case RegionDisplayParameters.RegionLabelPosition.BottomLeft:
 									// The bottom label is placed 16 pixels above the lower edge,
 									// whatever the font size.
-									backg.DrawString(r.Label, f, new SolidBrush(parameters.RegionParameters.LabelColor), x1 + 4, rc.Height - 16);
+									backg.DrawString(r.Label, f, labelBrush, x1 + 4, rc.Height - 16);
 									break;
 							}
 						}
 					}
 				}
 				f.Dispose();
+				borderPen.Dispose();
+				labelBrush.Dispose();
 			}
 
 			// Display Selections extremity and label
 			if (parameters.Selections != null)
 			{
+				Pen borderPen = new Pen(parameters.SelectionParameters.BorderColor);
 				foreach (Segment<object> r in parameters.Selections)
 				{
 					if (r.StartOffset < actualEndOffset && r.EndOffset > actualStartOffset)
@@ -425,11 +449,12 @@ namespace cylerel.Controls
 						if (x2 >= rc.Width) x2 = rc.Width - 1;
 						if (parameters.SelectionParameters.DisplayBorders)
 						{
-							backg.DrawLine(new Pen(parameters.SelectionParameters.BorderColor), x1, 0, x1, rc.Height);
-							backg.DrawLine(new Pen(parameters.SelectionParameters.BorderColor), x2, 0, x2, rc.Height);
+							backg.DrawLine(borderPen, x1, 0, x1, rc.Height);
+							backg.DrawLine(borderPen, x2, 0, x2, rc.Height);
 						}
 					}
 				}
+				borderPen.Dispose();
 			}
 
 			// Display markers
@@ -439,6 +464,8 @@ namespace cylerel.Controls
 					parameters.MarkerParameters.FontName,
 					(float)parameters.MarkerParameters.FontSize,
 					parameters.MarkerParameters.FontStyle);
+				Pen markerPen = new Pen(parameters.MarkerParameters.MarkerColor);
+				SolidBrush labelBrush = new SolidBrush(parameters.MarkerParameters.LabelColor);
 
 				foreach (Segment<float> m in parameters.Markers)
 				{
@@ -448,22 +475,24 @@ namespace cylerel.Controls
 					{
 						int x1 = (int)(((float)m.StartOffset - (float)actualStartOffset) * (float)rc.Width / ((float)actualEndOffset - (float)actualStartOffset));
 						if (x1 < 0) x1 = 0;
-						backg.DrawLine(new Pen(parameters.MarkerParameters.MarkerColor), x1, 0, x1, rc.Height);
+						backg.DrawLine(markerPen, x1, 0, x1, rc.Height);
 						if (parameters.MarkerParameters.DisplayLabel)
 						{
 							switch (parameters.MarkerParameters.LabelPosition)
 							{
 								case MarkerDisplayParameters.MarkerLabelPosition.TopLeft:
-									backg.DrawString(m.Label, f, new SolidBrush(parameters.MarkerParameters.LabelColor), x1 + 4, 2);
+									backg.DrawString(m.Label, f, labelBrush, x1 + 4, 2);
 									break;
 								case MarkerDisplayParameters.MarkerLabelPosition.BottomLeft:
-									backg.DrawString(m.Label, f, new SolidBrush(parameters.MarkerParameters.LabelColor), x1 + 4, rc.Height - 16);
+									backg.DrawString(m.Label, f, labelBrush, x1 + 4, rc.Height - 16);
 									break;
 							}
 						}
 					}
 				}
 				f.Dispose();
+				markerPen.Dispose();
+				labelBrush.Dispose();
 			}
 			// Vertical zoom: the band between the min and max levels is cut out and stretched over
 			// the whole bitmap. With max 0.5, min -0.5 and height 200, z1 is 50 and z2 is 100, so
@@ -481,7 +510,9 @@ namespace cylerel.Controls
 					new Point(back.Width,0),
 					new Point(0,back.Height)
 				});
+				b.Dispose();
 			}
+			backg.Dispose();
 			return back;
 		}
 
