@@ -40,7 +40,7 @@ namespace cylerel.Controls
 				return back;
 			}
 
-			UInt32 sc = (uint)rc.Width; // display width
+			UInt32 displayWidth = (uint)rc.Width;
 			SignalPeaks peaks = null;
 
 			UInt32 actualStartOffset = parameters.DisplayStartOffset;
@@ -55,7 +55,7 @@ namespace cylerel.Controls
 			}
 			else
 			{
-				peaks = new SignalPeaks(parameters.Signals, sc, ref actualStartOffset, ref actualEndOffset);
+				peaks = new SignalPeaks(parameters.Signals, displayWidth, ref actualStartOffset, ref actualEndOffset);
 				parameters.DisplayStartOffset = actualStartOffset;
 				parameters.DisplayEndOffset = actualEndOffset;
 				parameters.Peaks = peaks;
@@ -128,15 +128,15 @@ namespace cylerel.Controls
 
 			// Render signal peaks
 
-			if (peaks.Min.Length == sc)
+			if (peaks.Min.Length == displayWidth)
 			{
 
 				// Not downsampled : 1 peak for each horisontal point
 				Palette palette = new Palette(parameters.FeaturePalette);
-				Point[] pMin = new Point[sc];
-				Point[] pMax = new Point[sc];
+				Point[] pMin = new Point[displayWidth];
+				Point[] pMax = new Point[displayWidth];
 
-				for (int n = 0; n < sc; n++)
+				for (int n = 0; n < displayWidth; n++)
 				{
 					pMin[n].X = pMax[n].X = n;
 					pMin[n].Y = (int)((double)cy - (peaks.Min[n] * (double)cy));
@@ -147,7 +147,7 @@ namespace cylerel.Controls
 					{
 						// Pixel to offset, computed in unsigned integer arithmetic; n times the
 						// range must stay within 32 bits.
-						UInt32 offset = (UInt32)((n * (actualEndOffset - actualStartOffset) / sc) + actualStartOffset);
+						UInt32 offset = (UInt32)((n * (actualEndOffset - actualStartOffset) / displayWidth) + actualStartOffset);
 						foreach (Segment<object> r in parameters.Regions)
 						{
 							if (offset >= r.StartOffset && offset <= r.EndOffset)
@@ -159,7 +159,7 @@ namespace cylerel.Controls
 					}
 					if (parameters.Selections != null)
 					{
-						UInt32 offset = (UInt32)((n * (actualEndOffset - actualStartOffset) / sc) + actualStartOffset);
+						UInt32 offset = (UInt32)((n * (actualEndOffset - actualStartOffset) / displayWidth) + actualStartOffset);
 						foreach (Segment<object> r in parameters.Selections)
 						{
 							if (offset >= r.StartOffset && offset <= r.EndOffset)
@@ -236,7 +236,7 @@ namespace cylerel.Controls
 								}
 								else if (parameters.FeatureData.Count > 1)
 								{
-									float  xpp = (float)n / (float)(sc - 1);
+									float  xpp = (float)n / (float)(displayWidth - 1);
 									int featurepointidx = 1;
 									// From the second point on, finds the first point beyond xpp,
 									// stopping at the last point, then interpolates linearly from
@@ -273,8 +273,8 @@ namespace cylerel.Controls
 
 				for (int n = 0; n < pMin.Length; n++)
 				{
-					pMin[n].X = (float)(n) * (float)sc / (float)(pMin.Length - 1);
-					pMax[n].X = (float)(n) * (float)sc / (float)(pMax.Length - 1);
+					pMin[n].X = (float)(n) * (float)displayWidth / (float)(pMin.Length - 1);
+					pMax[n].X = (float)(n) * (float)displayWidth / (float)(pMax.Length - 1);
 					// The float y is truncated to whole pixels, matching the integer mapping used
 					// in the other branch.
 					pMin[n].Y = (float)(int)((double)cy - (peaks.Min[n] * (double)cy));
