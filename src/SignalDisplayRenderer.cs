@@ -145,8 +145,8 @@ namespace cylerel.Controls
 					bool reg = false;
 					if (parameters.Regions != null)
 					{
-						// Pixel to offset, computed in unsigned integer arithmetic; n times the
-						// range must stay within 32 bits.
+						// Pixel to offset; the int n times the uint range is computed as a long,
+						// so it cannot overflow.
 						UInt32 offset = (UInt32)((n * (actualEndOffset - actualStartOffset) / displayWidth) + actualStartOffset);
 						foreach (Segment<object> r in parameters.Regions)
 						{
@@ -213,8 +213,8 @@ namespace cylerel.Controls
 									b = new LinearGradientBrush(new Point(rc.Width / 2, rc.Height / 2), new Point(rc.Width / 2, rc.Height - 1), parameters.SignalColor1, parameters.SignalColor2);
 								Pen p = new Pen(b);
 								// The lower half runs from the centre axis down to the minimum
-								// peak using the selection or region colours; the upper half at
-								// 194 always uses the plain signal colours.
+								// peak using the selection or region colours; the upper half
+								// always uses the plain signal colours.
 								backg.DrawLine(p, new Point(pMin[n].X, rc.Height / 2), pMin[n]);
 								p.Dispose();
 								b.Dispose();
