@@ -247,8 +247,7 @@ namespace cylerel.Controls
 									featureVal = parameters.FeatureData[featurepointidx - 1].Y + (parameters.FeatureData[featurepointidx].Y - parameters.FeatureData[featurepointidx - 1].Y) * (xpp - parameters.FeatureData[featurepointidx - 1].X) / (parameters.FeatureData[featurepointidx].X - parameters.FeatureData[featurepointidx - 1].X);
 								}
 
-								Color c = palette.GetColor(featureVal);
-								Pen p = new Pen(c);
+								Pen p = new Pen(palette.GetColor(featureVal));
 								backg.DrawLine(p, pMin[n], pMax[n]);
 								p.Dispose();
 							}
@@ -376,8 +375,7 @@ namespace cylerel.Controls
 									featureVal = parameters.FeatureData[featurepointidx - 1].Y + (parameters.FeatureData[featurepointidx].Y - parameters.FeatureData[featurepointidx - 1].Y) * (xpp - parameters.FeatureData[featurepointidx - 1].X) / (parameters.FeatureData[featurepointidx].X - parameters.FeatureData[featurepointidx - 1].X);
 								}
 
-								Color c = palette.GetColor(featureVal);
-								Pen p = new Pen(c);
+								Pen p = new Pen(palette.GetColor(featureVal));
 								backg.DrawLine(p, pMin[n], pMax[n]);
 								p.Dispose();
 
@@ -395,7 +393,7 @@ namespace cylerel.Controls
 			if (parameters.Regions != null)
 			{
 				Font f = new Font(parameters.RegionParameters.FontName,
-					(float)parameters.RegionParameters.FontSize,
+					parameters.RegionParameters.FontSize,
 					parameters.RegionParameters.FontStyle);
 				Pen borderPen = new Pen(parameters.RegionParameters.BorderColor);
 				SolidBrush labelBrush = new SolidBrush(parameters.RegionParameters.LabelColor);
@@ -462,7 +460,7 @@ namespace cylerel.Controls
 			{
 				Font f = new Font(
 					parameters.MarkerParameters.FontName,
-					(float)parameters.MarkerParameters.FontSize,
+					parameters.MarkerParameters.FontSize,
 					parameters.MarkerParameters.FontStyle);
 				Pen markerPen = new Pen(parameters.MarkerParameters.MarkerColor);
 				SolidBrush labelBrush = new SolidBrush(parameters.MarkerParameters.LabelColor);
